@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class gameplayads : MonoBehaviour {
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}
