@@ -1,0 +1,2 @@
+// Stand-in for a library namespace that HeliEnemySoldierAI imports and uses nothing of.
+namespace RenleTo { }

@@ -1,0 +1,48 @@
+// Test helper: starts the example as a fresh app and reaches into the scenes it builds.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+	// A fresh start of the app: the game's static fields as at launch, then the example's boot.
+	public static void Start(string prefsFile = null)
+	{
+		foreach (Type t in typeof(GameMenu).Assembly.GetTypes())
+		{
+			if (t.Namespace != null || t.ContainsGenericParameters)
+				continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer != null)
+				t.TypeInitializer.Invoke(null, null);
+		}
+		Host.Boot(prefsFile);
+	}
+
+	// Starts straight in a mission, as the loading scene would.
+	public static void Mission(int level)
+	{
+		Start();
+		PlayerPrefs.SetInt(GameConstants.KEY_CURRENT_MISSION_LEVEL, level);
+		Engine.Load(level + 2);
+	}
+
+	public static GameObject Menu { get { return GameObject.FindWithTag("tagMenuObject"); } }
+	public static T On<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static bool Active(string name) { return GameObject.Find(name) != null; }
+	public static int Count(string name) { return Engine.Objects.Count(o => o.name == name && o.activeInHierarchy); }
+	public static bool Heard(string sound) { return Engine.log.Contains("sound: " + sound); }
+
+	// Aims and fires one shot.
+	public static void Shoot(string name)
+	{
+		Assert.True(Host.Aim(name), "nothing named " + name);
+		Host.Key(KeyCode.E);
+	}
+}
