@@ -45,4 +45,23 @@ static class Play
 		Assert.True(Host.Aim(name), "nothing named " + name);
 		Host.Key(KeyCode.E);
 	}
+
+	public static GameMenu Game { get { return Menu.GetComponent<GameMenu>(); } }
+
+	// Shoots the boat gunners, then soldiers as they come, until the mission's target kills; then
+	// waits for the complete panel.
+	public static void Complete()
+	{
+		Host.Wait(4.5f);
+		for (int i = 1; i <= 4; i++)
+			Shoot("BoatGunner" + i);
+		while (Game.GetKills() < Game.GetTotalKills() && Time.time < 90)
+		{
+			Host.Wait(1f);
+			foreach (string enemy in new string[] { "EnemySoldier(Clone)", "RocketSoldier(Clone)" })
+				if (Host.Aim(enemy))
+					Host.Key(Menu.GetComponent<ShowAlerts>().bulletCount == 0 ? KeyCode.R : KeyCode.E);
+		}
+		Host.Wait(3.2f);
+	}
 }
