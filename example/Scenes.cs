@@ -184,7 +184,7 @@ public static class Scenes
 		GameObject flame = Engine.Prefab(Make("Flame"));
 		GameObject bullet = Make("Bullet");
 		Add<BulletFire>(bullet);
-		Body(bullet, 0.1f);
+		Body(bullet, 0.02f);
 		Engine.Prefab(bullet);
 		GameObject rocket = Make("Rocket", null, 0, 0, 0, "tagRocket");
 		Add<RocketFire>(rocket);
