@@ -43,14 +43,13 @@ public static class Host
 
 	public static bool Tap(string name)
 	{
-		GameObject go = GameObject.Find(name);
 		foreach (GameObject o in Engine.Objects)
 			if (o.name == name && o.activeInHierarchy && o.GetComponent<Button>() != null)
-				go = o;
-		if (go == null || go.GetComponent<Button>() == null)
-			return false;
-		go.GetComponent<Button>().onClick.Invoke();
-		return true;
+			{
+				o.GetComponent<Button>().onClick.Invoke();
+				return true;
+			}
+		return false;
 	}
 
 	// Turns the player's gun toward the newest active object of that name.
