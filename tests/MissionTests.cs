@@ -320,17 +320,16 @@ public class MissionTests
 		Host.Tap("Sound");
 		Host.Tap("Back");
 		Host.Tap("Play");
-		Host.Tap("Mission4");
-		PlayerPrefs.SetInt(GameConstants.KEY_TOTAL_UNLOCKED_MISSIONS, 6);
-		Engine.Load(1);
-		Host.Tap("Play");
-		Host.Tap("Mission4");
+		Host.Tap("Mission1");
 		int heard = Engine.log.Count(l => l.StartsWith("sound: "));
 		Host.Wait(15f);
 		Assert.Equal(heard, Engine.log.Count(l => l.StartsWith("sound: ")));
-		Assert.False(Play.On<AudioListener>("Main Camera").enabled);
 		Assert.False(Play.Active("Sounds"));
 		Assert.False(Play.Active("HeliSound"));
+		PlayerPrefs.SetInt(GameConstants.KEY_CURRENT_MISSION_LEVEL, 4);
+		Engine.Load(6);
+		Host.Wait(Host.Step);
+		Assert.False(Play.On<AudioListener>("Main Camera").enabled);
 	}
 
 	[Fact]
