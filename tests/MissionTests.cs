@@ -64,8 +64,7 @@ public class MissionTests
 		Host.Wait(3.1f);
 		Assert.Equal(1, Play.Count("EnemySoldier(Clone)"));
 		Host.Wait(1.5f);
-		for (int i = 1; i <= 4; i++)
-			Play.Shoot("BoatGunner" + i);
+		Play.ShootGunners();
 		float health = Play.On<FPSPlayer>("Capsule").hitPoints;
 		Host.Wait(1.5f);
 		Assert.Equal(2, Play.Count("EnemySoldier(Clone)"));
@@ -228,16 +227,11 @@ public class MissionTests
 	public void TheEnemyRocketHomesInHitsForFiveAndTheNextOneFires()
 	{
 		Play.Mission(4);
+		PlayerHealth health = Play.On<PlayerHealth>("Capsule");
 		Host.Wait(Host.Step);
 		GameObject rocket = GameObject.Find("Rocket(Clone)");
-		PlayerHealth health = Play.On<PlayerHealth>("Capsule");
-		int before = health.hitPoints;
-		while (rocket)
-		{
-			before = health.hitPoints;
-			Host.Wait(Host.Step);
-		}
-		Assert.InRange(before - health.hitPoints, 5, 6);
+		Assert.NotNull(rocket);
+		Assert.InRange(Play.RocketHit(() => health.hitPoints), 5f, 6f);
 		Assert.True(Play.Active("Explosion(Clone)"));
 		Host.Wait(Host.Step);
 		Assert.True(GameObject.Find("Rocket(Clone)") != rocket && Play.Active("Rocket(Clone)"));
@@ -248,8 +242,7 @@ public class MissionTests
 	{
 		Play.Mission(1);
 		Host.Wait(4.5f);
-		for (int i = 1; i <= 4; i++)
-			Play.Shoot("BoatGunner" + i);
+		Play.ShootGunners();
 		EnemyHeli heli = Play.On<EnemyHeli>("EnemyHeli");
 		Host.Wait(6.3f);
 		Assert.False(heli.enabled);

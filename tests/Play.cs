@@ -53,8 +53,7 @@ static class Play
 	public static void Complete()
 	{
 		Host.Wait(4.5f);
-		for (int i = 1; i <= 4; i++)
-			Shoot("BoatGunner" + i);
+		ShootGunners();
 		while (Game.GetKills() < Game.GetTotalKills() && Time.time < 90)
 		{
 			Host.Wait(1f);
@@ -63,5 +62,25 @@ static class Play
 					Host.Key(Menu.GetComponent<ShowAlerts>().bulletCount == 0 ? KeyCode.R : KeyCode.E);
 		}
 		Host.Wait(3.2f);
+	}
+
+	public static void ShootGunners()
+	{
+		for (int i = 1; i <= 4; i++)
+			Shoot("BoatGunner" + i);
+	}
+
+	// Runs frames until the first enemy rocket is gone; what the player lost on that last frame.
+	public static float RocketHit(System.Func<float> health)
+	{
+		Host.Wait(Host.Step);
+		GameObject rocket = GameObject.Find("Rocket(Clone)");
+		float before = health();
+		while (rocket)
+		{
+			before = health();
+			Host.Wait(Host.Step);
+		}
+		return before - health();
 	}
 }

@@ -106,15 +106,7 @@ public class RuleTests
 		Play.Mission(3);
 		Assert.Null(GameObject.Find("Capsule").GetComponent<PlayerHealth>());
 		FPSPlayer player = Play.On<FPSPlayer>("Capsule");
-		Host.Wait(Host.Step);
-		GameObject rocket = GameObject.Find("Rocket(Clone)");
-		float before = player.hitPoints;
-		while (rocket)
-		{
-			before = player.hitPoints;
-			Host.Wait(Host.Step);
-		}
-		Assert.InRange(before - player.hitPoints, 5f, 6f);
+		Assert.InRange(Play.RocketHit(() => player.hitPoints), 5f, 6f);
 
 		Play.Mission(4);
 		Assert.Null(GameObject.Find("Capsule").GetComponent<FPSPlayer>());
