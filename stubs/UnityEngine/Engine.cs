@@ -111,10 +111,10 @@ namespace UnityEngine
 					Resume(r);
 				}
 			}
-			foreach (Timed t in Due(invokes))
-				if (t.target && Method(t.target.GetType(), t.method, 0) == null)
+			foreach (Timed t in Due(invokes).FindAll(t => t.target))
+				if (Method(t.target.GetType(), t.method, 0) == null)
 					Debug.Log("Trying to Invoke method: " + t.target.GetType().Name + "." + t.method + " couldn't be called.");
-				else if (t.target)
+				else
 					Call((Component)t.target, t.method);
 			Send(All<MonoBehaviour>(), "LateUpdate");
 			drawn.Clear();
