@@ -151,10 +151,9 @@ public class MissionTests
 		Assert.True(Time.timeScale < 1f);
 		Host.Key(KeyCode.Escape);
 		Assert.False(Play.Active("PanelPause"));
-		Host.Tap("Retry");
-		Host.Wait(Host.Step);
-		Assert.True(Play.Active("PanelMain"));
-		Assert.Equal(100f, Play.On<FPSPlayer>("Capsule").hitPoints);
+		Host.Tap("Home");
+		Host.Wait(0.5f);
+		Assert.True(Play.Active("PanelMissions"));
 
 		Play.Mission(4);
 		Play.On<PlayerHealth>("Capsule").ApplyDamage(100);
@@ -164,9 +163,14 @@ public class MissionTests
 		Assert.True(Play.On<Image>("Fade").color.a > 0f);
 		Host.Wait(1f);
 		Assert.True(Play.Active("PanelFailed"));
-		Host.Tap("Home");
-		Host.Wait(0.5f);
-		Assert.True(Play.Active("PanelMissions"));
+		Host.Tap("Retry");
+		Host.Wait(1f);
+		float time = Time.time;
+		Host.Wait(1f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Play.Active("PanelMain"));
+		Assert.Equal(100, Play.On<PlayerHealth>("Capsule").hitPoints);
+		Assert.True(Time.time > time + 0.9f);
 	}
 
 	[Fact]

@@ -84,9 +84,11 @@ namespace UnityEngine
 			return scenes.FindIndex(s => s.Key == sceneName);
 		}
 
-		// host: runs one frame.
+		// host: runs one frame; a load asked for between frames (a click) completes first.
 		public static void Step(float dt)
 		{
+			if (pending >= 0)
+				Load(pending);
 			frame++;
 			Time.deltaTime = dt * Time.timeScale;
 			now += Time.deltaTime;
