@@ -180,8 +180,7 @@ public class EnemyAI : MonoBehaviour {
 	private void Attack()
 	{
 		totalBullets--;
-        // The flame is cloned only if the attack clip is already playing, and Destroy with delay 0
-        // removes it by the end of this frame.
+        // The flame is cloned only if the attack clip is already playing, and lasts 0.07 seconds.
         Object flameInstance = new Object();
 
         if (this.animation.IsPlaying(attackAnimationClip.name) && !this.animation.IsPlaying(dieAnimationClip.name))
@@ -192,7 +191,7 @@ public class EnemyAI : MonoBehaviour {
 		// Layer 1 ranks the attack clip above clips on layer 0, so it overrides idle and run.
 		this.animation[attackAnimationClip.name].layer = 1;
         this.animation.Play(attackAnimationClip.name);
-        Destroy(flameInstance, 0);
+        Destroy(flameInstance, 0.07f);
         this.animation.CrossFade(idleAnimationClip.name, 0.2f);
         this.animation.Stop(idleAnimationClip.name);
 	}

@@ -149,7 +149,7 @@ public class HeliEnemySoldierAI : MonoBehaviour {
 		}
 		animation[attackAnimationClip.name].layer = 1;
 		animation.Play(attackAnimationClip.name);
-		Destroy(flameInstance, 0.0f);
+		Destroy(flameInstance, 0.07f);
 		animation.CrossFade(idleAnimationClip.name, 0.2f);
 		animation.Stop(idleAnimationClip.name);
 	}

@@ -95,7 +95,7 @@ public class PatrolBoatEnemyAI : MonoBehaviour
 		animation [attackAnimationClip.name].layer = 1;
 		animation.Play (attackAnimationClip.name);
 
-		Destroy (fireInstance, 0f);
+		Destroy (fireInstance, 0.07f);
 		animation.CrossFade (idleAnimationClip.name, .2f);
 		animation.Stop (idleAnimationClip.name);
 	}
@@ -155,9 +155,8 @@ public class PatrolBoatEnemyAI : MonoBehaviour
 
 		dieOnce = true;
 		animation.Play (dieAnimationClip.name, PlayMode.StopAll);
-		// The GameObject is destroyed in the same frame, so the death animation started just above
-		// does not get time to play out.
-		Destroy (gameObject);
+		// HideOnDeath destroys the GameObject after 0.5 seconds, so the death animation can play.
+		StartCoroutine ("HideOnDeath");
 	}
 
 	IEnumerator HideOnDeath()
