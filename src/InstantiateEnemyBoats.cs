@@ -58,25 +58,29 @@ public class InstantiateEnemyBoats : MonoBehaviour
 				StartCoroutine("ActivateBoat4");
 			}
 
-			// The Destroyed flag stays true for the whole 3 s wait, so a new ReActivate coroutine
-			// is started on every one of those frames. Each of them only clears the two flags.
+			// The Destroyed flag is cleared as its ReActivate coroutine is started, so each
+			// destroy gets one.
 			if (isBoat1Destroyed) 
 			{
+				isBoat1Destroyed = false;
 				StartCoroutine("ReActivateBoat1");
 			}
 
 			if (isBoat2Destroyed) 
 			{
+				isBoat2Destroyed = false;
 				StartCoroutine("ReActivateBoat2");
 			}
 
 			if (isBoat3Destroyed) 
 			{
+				isBoat3Destroyed = false;
 				StartCoroutine("ReActivateBoat3");
 			}
 
 			if (isBoat4Destroyed) 
 			{
+				isBoat4Destroyed = false;
 				StartCoroutine("ReActivateBoat4");
 			}
 		}
