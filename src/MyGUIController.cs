@@ -59,13 +59,13 @@ public class MyGUIController : MonoBehaviour
 					fingerId = touch.fingerId;
 					fireButton = true;
 				} 
-				else if (touch.phase == TouchPhase.Ended || touch.phase != TouchPhase.Stationary)
+				else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
 					fireButton = false;
 					fingerId = -2;
 				}
 			} 
-			else
+			else if (fireButton && fingerId == touch.fingerId)
 			{
 				fireButton = false;
 				fingerId = -2;
@@ -87,7 +87,7 @@ public class MyGUIController : MonoBehaviour
 					}
 				}
 			} 
-			else 
+			else if (reloadButton && fingerId == touch.fingerId)
 			{
 				reloadButton = false;
 				fingerId = -2;

@@ -49,10 +49,9 @@ public class SwitchWeapons : MonoBehaviour
 				}
 				
 			}
-			else
+			else if (fingerId == t.fingerId)
 			{
-				// Any touch outside the button clears the press, so the last touch in the list
-				// decides the state.
+				// Only the finger that pressed the button clears it by moving off it.
 				switchButton = false;
 				fingerId = -3;
 			}
