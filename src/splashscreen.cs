@@ -11,8 +11,9 @@ public class splashscreen : MonoBehaviour {
 	{
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),splashTexture);
 		
-		// Scene 1 loads five seconds after the first GUI pass.
-		Invoke("LoadMenueScene", 5);
+		// Scene 1 loads five seconds after the first GUI pass; later passes find it pending.
+		if (!IsInvoking("LoadMenueScene"))
+			Invoke("LoadMenueScene", 5);
 	}
 	
 	void LoadMenueScene()

@@ -240,6 +240,11 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add(new Engine.Timed(Engine.now + time, this, methodName));
 		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.invokes.Exists(t => t.target == this && t.method == methodName);
+		}
 	}
 
 	public class Transform : Component
