@@ -36,10 +36,10 @@ public class EnemyHeli : MonoBehaviour {
 				// Aims verticalDistance below the target.
 				direction.y = direction.y - verticalDistance;
 	 
-				// Vector3.Min works per axis on signed values; e.g. direction (10,0,0), speed 5
-				// and deltaTime 0.02 give min(0.2, 0.1), a step of 0.1.
+				// The step is the shorter of the two; e.g. direction (10,0,0), speed 5 and deltaTime
+				// 0.02 give min(0.2, 0.1), a step of 0.1.
 				transform.position = transform.position +
-				        Vector3.Min(direction * Time.deltaTime, direction.normalized * maxMovementSpeed * Time.deltaTime);
+				        Vector3.ClampMagnitude(direction * Time.deltaTime, maxMovementSpeed * Time.deltaTime);
 			}
 		}
 	}

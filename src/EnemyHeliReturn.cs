@@ -25,7 +25,7 @@ public class EnemyHeliReturn : MonoBehaviour {
 	        direction.y = direction.y + verticalDistance;
        
 	        transform.position = transform.position +
-	                Vector3.Min(direction * Time.deltaTime, direction.normalized * maxMovementSpeed * Time.deltaTime);
+	                Vector3.ClampMagnitude(direction * Time.deltaTime, maxMovementSpeed * Time.deltaTime);
 	 
 	        // Re-set every frame: isLanded stops EnemyHeli's own movement, and the other two flags
 	        // stop jump-out and enemy spawning.
