@@ -206,8 +206,8 @@ public class GameMenu : MonoBehaviour {
 		panelComplete.SetActive(false);
 		panelFailed.SetActive(true);
 
-		textTotalKills.text = GetTotalKills().ToString();
-		textCashReward.text = (GetTotalKills()*100).ToString() + " $";
+		textTotalKills.text = GetKills().ToString();
+		textCashReward.text = (GetKills()*100).ToString() + " $";
 
 		//Disable fight on enemy heli
 		if(currentLevel == 5) {
@@ -345,9 +345,9 @@ public class GameMenu : MonoBehaviour {
 		panelMain.SetActive(false);
 		panelPause.SetActive(true);
 
-		// Only level 4 and level 5 have rigs to disable; level 5 keeps the FPS rig active while
-		// the rocket launcher is in use.
-		if (GameConstants.MISSION_LEVEL_4 == currentLevel){
+		// Levels 4 to 6 have rigs to disable; level 5 keeps the FPS rig active while the rocket
+		// launcher is in use.
+		if (GameConstants.MISSION_LEVEL_4 == currentLevel || GameConstants.MISSION_LEVEL_6 == currentLevel){
 			newFPS.GetComponent<MouseLook> ().enabled = false;
 			gameController.SetActive (false);
 			guns.SetActive (false);
@@ -394,7 +394,7 @@ public class GameMenu : MonoBehaviour {
 		panelMain.SetActive(true);
 		panelPause.SetActive(false);
 
-		if (GameConstants.MISSION_LEVEL_4 == currentLevel){
+		if (GameConstants.MISSION_LEVEL_4 == currentLevel || GameConstants.MISSION_LEVEL_6 == currentLevel){
 			newFPS.GetComponent<MouseLook>().enabled = true;
 			gameController.SetActive (true);
 			guns.SetActive (true);
