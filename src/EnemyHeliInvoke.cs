@@ -31,11 +31,14 @@ public class EnemyHeliInvoke : MonoBehaviour {
 		if(Time.timeScale >= 1f)
 		{
 	        killsToInvokeHeli = GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<GameMenu>().GetKills();
-	        // isHeliInvoked stays false here, so once isHeliInitialized is set this block runs
-	        // every unpaused frame, queueing another HeliflyToArrive each time.
+	        // HeliflyToArrive is queued once; the scripts are checked on every unpaused frame.
 	        if ((!isHeliInvoked) && (isHeliInitialized))
 	        {
+	            isHeliInvoked = true;
 	            Invoke("HeliflyToArrive", 2.0f);
+	        }
+	        if (isHeliInitialized)
+	        {
 				InitializeScripts();
 	        }
 		}
