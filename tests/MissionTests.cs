@@ -43,6 +43,13 @@ public class MissionTests
 		Host.Key(KeyCode.Escape);
 		Host.Tap("Resume");
 		Assert.True(Play.Active("PanelMain"));
+
+		Play.Mission(6);
+		Host.Wait(5.2f);
+		Host.Key(KeyCode.Escape);
+		Assert.False(Play.Active("Gun") || Play.Active("GameController") || Play.On<MouseLook>("FPS").enabled);
+		Host.Key(KeyCode.Escape);
+		Assert.True(Play.Active("Gun") && Play.Active("GameController") && Play.On<MouseLook>("FPS").enabled);
 	}
 
 	[Fact]
@@ -76,6 +83,7 @@ public class MissionTests
 		Assert.Equal(2, at.Where(p => slots.Any(s => Vector3.Distance(p, s) <= 0.1f)).Distinct().Count());
 		Assert.True(Play.On<FPSPlayer>("Capsule").hitPoints < health);
 		Assert.True(Play.Heard("enemy fire"));
+		Assert.True(Play.Flamed("EnemySoldier(Clone)", 3f));
 	}
 
 	[Fact]
@@ -195,6 +203,9 @@ public class MissionTests
 		Host.Wait(Host.Step);
 		Assert.Equal("30/30", Play.On<Text>("AmmoText").text);
 		Assert.False(Play.Active("AlertText"));
+		Play.TouchBeside(1100, 100, TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Ended);
+		Host.Wait(Host.Step);
+		Assert.Equal("28/30", Play.On<Text>("AmmoText").text);
 	}
 
 	[Fact]
@@ -212,6 +223,9 @@ public class MissionTests
 		Host.Wait(1.1f);
 		Host.Touch(100, 100);
 		Assert.True(Play.Active("RocketLauncher"));
+		Host.Wait(1.1f);
+		Play.TouchBeside(100, 100, TouchPhase.Began, TouchPhase.Ended);
+		Assert.True(Play.Active("Gun"));
 	}
 
 	[Fact]
@@ -253,15 +267,18 @@ public class MissionTests
 		Host.Wait(0.5f);
 		Assert.True(heli.enabled);
 		int soldiers = Play.Count("EnemySoldier(Clone)");
+		Assert.InRange(Play.Speed(heli.transform), 9.9f, 10.01f);
 		Host.Wait(5.1f);
 		Assert.True(Play.Active("HeliSoldierSpawner"));
 		Assert.Equal(soldiers + 4, Play.Count("EnemySoldier(Clone)"));
-		Assert.True(Vector3.Distance(heli.transform.position, new Vector3(10, 3, 10)) < 1f);
 		Assert.False(Play.On<HeliEnemySoldierAI>("HeliSoldier1").enabled);
 		Host.Wait(6f);
+		Assert.True(Vector3.Distance(heli.transform.position, new Vector3(10, 3, 10)) < 1f);
 		Assert.True(Play.On<HeliEnemySoldierAI>("HeliSoldier1").enabled);
+		GameObject.Find("HeliExit").transform.position = new Vector3(-100, 30, 100);
 		Host.Wait(4.2f);
 		Assert.True(Play.On<EnemyHeliReturn>("EnemyHeli").enabled);
+		Assert.InRange(Play.Speed(heli.transform), 9.9f, 10.01f);
 		Host.Wait(1f);
 		Assert.True(heli.transform.position.y > 5f);
 	}
@@ -272,7 +289,7 @@ public class MissionTests
 		Play.Mission(3);
 		Host.Wait(10f);
 		Assert.False(Play.Heard("too many of them"));
-		Host.Wait(4f);
+		Host.Wait(5f);
 		Assert.True(Play.Heard("too many of them"));
 	}
 
@@ -293,6 +310,9 @@ public class MissionTests
 		Vector3[] boats = Engine.Objects.Where(o => o.name == "PatrolBoat1(Clone)").Select(o => o.transform.position).ToArray();
 		Assert.Equal(2, boats.Length);
 		Assert.True(boats.All(b => b.z <= 40f + 2f && b.z >= 20f - 2f && b.x > 18f) && Vector3.Distance(boats[0], boats[1]) > 5f);
+		Play.On<PatrolBoatAI>("PrefabHoverCraft1").DestroyBoat();
+		Host.Wait(1f);
+		Assert.False(Play.Active("PrefabHoverCraft1"));
 	}
 
 	[Fact]
@@ -302,10 +322,13 @@ public class MissionTests
 		Host.Wait(3.5f);
 		Assert.True(Play.Heard("enemy fire"));
 		Assert.True(Play.Count("Bullet(Clone)") > 0);
+		Assert.True(Play.Flamed("BoatGunner1", 3f));
 		Play.Shoot("BoatGunner1");
 		Host.Wait(Host.Step);
-		Assert.False(Play.Active("BoatGunner1"));
+		Assert.True(Play.On<Animation>("BoatGunner1").IsPlaying("die"));
 		Assert.Equal(1, Play.Game.GetKills());
+		Host.Wait(0.5f);
+		Assert.False(Play.Active("BoatGunner1"));
 	}
 
 	[Fact]

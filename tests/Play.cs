@@ -70,6 +70,41 @@ static class Play
 			Shoot("BoatGunner" + i);
 	}
 
+	// A frame for each phase of a finger at (x, y) while a second finger rests elsewhere.
+	public static void TouchBeside(float x, float y, params TouchPhase[] phases)
+	{
+		foreach (TouchPhase phase in phases)
+		{
+			Input.touches = new Touch[] { new Touch { position = new Vector2(x, y), phase = phase }, new Touch { position = new Vector2(600, 400), phase = TouchPhase.Stationary, fingerId = 1 } };
+			Host.Wait(Host.Step);
+		}
+	}
+
+	// One frame; how fast the object moved in it.
+	public static float Speed(Transform t)
+	{
+		Vector3 from = t.position;
+		Host.Wait(Host.Step);
+		return Vector3.Distance(from, t.position) / Host.Step;
+	}
+
+	// Runs frames for up to the given seconds; true once a frame ends with a muzzle flame at the
+	// fire point of an object of that name and of no other.
+	public static bool Flamed(string shooter, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Host.Step)
+		{
+			Host.Wait(Host.Step);
+			foreach (GameObject flame in Engine.Objects.Where(o => o.name == "Flame(Clone)").ToArray())
+			{
+				GameObject[] at = Engine.Objects.Where(o => o.name == "FirePoint" && Vector3.Distance(o.transform.position, flame.transform.position) < 0.3f).ToArray();
+				if (at.Length == 1 && at[0].transform.parent.name == shooter)
+					return true;
+			}
+		}
+		return false;
+	}
+
 	// Runs frames until the first enemy rocket is gone; what the player lost on that last frame.
 	public static float RocketHit(System.Func<float> health)
 	{

@@ -37,6 +37,15 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AHeliSoldiersMuzzleFlameOutlastsItsFrame()
+	{
+		Play.Mission(1);
+		Play.Menu.GetComponent<EnemySoldierInstantiate>().enabled = false;
+		Play.On<HeliEnemySoldierAI>("HeliSoldier1").enabled = true;
+		Assert.True(Play.Flamed("HeliSoldier1", 10f));
+	}
+
+	[Fact]
 	public void BoatSpawnersLockTargetsRaiseTheTotalToTheMaximumAndRespawnAFreedBoat()
 	{
 		Play.Mission(1);
