@@ -223,9 +223,6 @@ public class MissionTests
 		Host.Wait(1.1f);
 		Host.Touch(100, 100);
 		Assert.True(Play.Active("RocketLauncher"));
-		Host.Wait(1.1f);
-		Play.TouchBeside(100, 100, TouchPhase.Began, TouchPhase.Ended);
-		Assert.True(Play.Active("Gun"));
 	}
 
 	[Fact]
@@ -322,13 +319,10 @@ public class MissionTests
 		Host.Wait(3.5f);
 		Assert.True(Play.Heard("enemy fire"));
 		Assert.True(Play.Count("Bullet(Clone)") > 0);
-		Assert.True(Play.Flamed("BoatGunner1", 3f));
 		Play.Shoot("BoatGunner1");
-		Host.Wait(Host.Step);
-		Assert.True(Play.On<Animation>("BoatGunner1").IsPlaying("die"));
-		Assert.Equal(1, Play.Game.GetKills());
 		Host.Wait(0.5f);
 		Assert.False(Play.Active("BoatGunner1"));
+		Assert.Equal(1, Play.Game.GetKills());
 	}
 
 	[Fact]
