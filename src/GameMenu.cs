@@ -149,7 +149,7 @@ public class GameMenu : MonoBehaviour {
 		// since it reads the current mission from prefs.
 		UnlockNextMissionLevel();
 		isGameRunning = false;
-		((MonoBehaviour) GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage).gameObject.SetActive(false);
+		GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage.gameObject.SetActive(false);
 		currentPanelName = GameConstants.DIALOG_BOX_MISSION_COMPLETE;
 		enemyHeliSound.GetComponent<AudioSource>().enabled = false;
 		heliSound.SetActive(false);
@@ -196,7 +196,7 @@ public class GameMenu : MonoBehaviour {
 
 	private void MissionFailed(){
 		isGameRunning = false;
-		((MonoBehaviour) GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage).gameObject.SetActive(false);
+		GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage.gameObject.SetActive(false);
 		currentPanelName = GameConstants.DIALOG_BOX_MISSION_FAILED;
 		enemyHeliSound.GetComponent<AudioSource>().enabled = false;
 		heliSound.SetActive(false);
@@ -337,7 +337,7 @@ public class GameMenu : MonoBehaviour {
 
 	public void PauseGameForLevels(){
 		isGameRunning = false;
-		((MonoBehaviour) GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage).gameObject.SetActive(false);
+		GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage.gameObject.SetActive(false);
 		currentPanelName = GameConstants.DIALOG_BOX_MISSION_PAUSE;
 		enemyHeliSound.GetComponent<AudioSource>().enabled = false;
 		heliSound.SetActive(false);
@@ -381,7 +381,7 @@ public class GameMenu : MonoBehaviour {
 
 	public void ResumeGameForLevels(){
 		isGameRunning = true;
-		((MonoBehaviour) GameObject.FindWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage).gameObject.SetActive(true);
+		GameObject.FindWithTag("tagMenuObject").GetComponent<ShowAlerts>().alertMessage.gameObject.SetActive(true);
 		currentPanelName = GameConstants.DIALOG_BOX_MAIN;
 
 		// Sound is re-enabled only if the saved setting is on; pausing always turns it off

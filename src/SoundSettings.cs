@@ -12,7 +12,7 @@ public class SoundSettings : MonoBehaviour {
 		}
 		
 		// Any saved value other than ON deactivates the object holding the sound source.
-		if ((int)GameConstants.ON == soundOnAndOffStatus) {
+		if (GameConstants.ON == soundOnAndOffStatus) {
 			GameObject.FindGameObjectWithTag("tagSounds").GetComponent<AudioSource>().gameObject.SetActive(true);
 		}else {
 			GameObject.FindGameObjectWithTag("tagSounds").GetComponent<AudioSource>().gameObject.SetActive(false);
