@@ -36,8 +36,8 @@ public class EnemyAI : MonoBehaviour {
 	
 	private int locationNumber;  // stores which location the npc currently holds.
 	
-	private int currentMissionLevel = 1;
-	private int sfxSoundOnAndOffStatus = 1;
+	private int currentMissionLevel = GameConstants.MISSION_LEVEL_1;
+	private int sfxSoundOnAndOffStatus = GameConstants.ON;
 	
 	
 	void Awake () {

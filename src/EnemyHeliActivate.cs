@@ -6,13 +6,13 @@ using System.Collections;
 /// </summary>
 public class EnemyHeliActivate : MonoBehaviour {
 
-	private int soundOnAndOffStatus = 1;
+	private int soundOnAndOffStatus = GameConstants.ON;
 	/// <summary>
 	/// This flag is static, so the warning plays once per app run; with sound off it is marked as
 	/// played up front.
 	/// </summary>
 	private static bool tooManyEnemiesSoundPlayed = false;
-	private int currentLevel = 1;
+	private int currentLevel = GameConstants.MISSION_LEVEL_1;
 	
 	void Start () {
 	
@@ -34,14 +34,14 @@ public class EnemyHeliActivate : MonoBehaviour {
 		
 		if(Time.timeScale >= 1f)
 		{
-			if(currentLevel < 3)
+			if(currentLevel < GameConstants.MISSION_LEVEL_3)
 			{
 				// A new coroutine starts on every unpaused frame, so the flag first turns true
 				// about 9 or 8 seconds after the first one.
 				StartCoroutine("ActivateHeliForLevel12");
 			}
 			
-			if(currentLevel >= 3)
+			if(currentLevel >= GameConstants.MISSION_LEVEL_3)
 			{
 				StartCoroutine("ActivateHeliForLevel345");
 			}

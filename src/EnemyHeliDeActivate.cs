@@ -6,13 +6,13 @@ using System.Collections;
 /// </summary>
 public class EnemyHeliDeActivate : MonoBehaviour {
 
-	private int soundOnAndOffStatus = 1;
+	private int soundOnAndOffStatus = GameConstants.ON;
 	/// <summary>
 	/// This static flag is separate from EnemyHeliActivate's, so each script can play its warning
 	/// once.
 	/// </summary>
 	private static bool tooManyEnemiesSoundPlayed = false;
-	private int currentLevel = 1;
+	private int currentLevel = GameConstants.MISSION_LEVEL_1;
 
 	void Start () {
 

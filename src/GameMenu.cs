@@ -28,7 +28,7 @@ public class GameMenu : MonoBehaviour {
 	private float orginalTime = 1f;
 	int kills;
 	private int currentLevel;
-	int soundOnAndOffStatus = 1;
+	int soundOnAndOffStatus = GameConstants.ON;
 
 	void Awake () {
 		// Read once here; GetTotalKills and NextMission read the pref again instead of using this
@@ -173,7 +173,7 @@ public class GameMenu : MonoBehaviour {
 		}
 
 		//Disable fight on enemy heli
-		if(currentLevel == 5) {
+		if(GameConstants.MISSION_LEVEL_5 == currentLevel) {
 			GameObject.FindGameObjectWithTag("tagMyFPS").GetComponent<SwitchWeapons>().enabled = false;
 			if(GameObject.FindGameObjectWithTag("tagMyFPS").GetComponent<SwitchWeapons>().isLauncherActive){
 				GameObject.FindGameObjectWithTag("tagRocketLauncher").SetActive(false);
@@ -210,7 +210,7 @@ public class GameMenu : MonoBehaviour {
 		textCashReward.text = (GetKills()*100).ToString() + " $";
 
 		//Disable fight on enemy heli
-		if(currentLevel == 5) {
+		if(GameConstants.MISSION_LEVEL_5 == currentLevel) {
 			GameObject.FindGameObjectWithTag("tagMyFPS").GetComponent<SwitchWeapons>().enabled = false;
 			if(GameObject.FindGameObjectWithTag("tagMyFPS").GetComponent<SwitchWeapons>().isLauncherActive){
 				GameObject.FindGameObjectWithTag("tagRocketLauncher").SetActive(false);

@@ -32,7 +32,7 @@ public class HeliEnemySoldierAI : MonoBehaviour {
 	int currentMissionLevel=0;
 	int locationNumber;
 
-	int soundOnAndOffStatus = 1;
+	int soundOnAndOffStatus = GameConstants.ON;
 
 	void Awake () {
 		if (PlayerPrefs.HasKey(GameConstants.KEY_SOUND_ON_AND_OFF)) {

@@ -30,9 +30,9 @@ public class PatrolBoatEnemyAI : MonoBehaviour
     /// <summary>
     /// The mission level decides which player health component takes the damage.
     /// </summary>
-    private int currentMissionLevel = 1;
+    private int currentMissionLevel = GameConstants.MISSION_LEVEL_1;
 
-    private int sfxSoundOnAndOffStatus = 1;
+    private int sfxSoundOnAndOffStatus = GameConstants.ON;
 
     void Start()
     {

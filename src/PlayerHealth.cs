@@ -14,7 +14,7 @@ public class PlayerHealth : MonoBehaviour
     [HideInInspector]
     public int hitPoints = 100;
 
-    private int soundOnAndOffStatus = 1;
+    private int soundOnAndOffStatus = GameConstants.ON;
 
 	void Awake()
 	{

@@ -19,7 +19,7 @@ public class RadioSounds : MonoBehaviour
 
     public AudioClip actionIsHot;
 
-    private int soundOnAndOffStatus = 1;
+    private int soundOnAndOffStatus = GameConstants.ON;
 
 	void Awake()
 	{

@@ -4,7 +4,7 @@ public class SoundSettings : MonoBehaviour {
 	/// <summary>
 	/// Used as it is when no sound setting has been saved.
 	/// </summary>
-	private int soundOnAndOffStatus = 1;
+	private int soundOnAndOffStatus = GameConstants.ON;
 
 	void Awake(){
 		if (PlayerPrefs.HasKey(GameConstants.KEY_SOUND_ON_AND_OFF)) {
