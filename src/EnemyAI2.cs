@@ -78,7 +78,7 @@ public class EnemyAI2 : MonoBehaviour {
 					// The step is localSpeed along its facing, e.g. 0.8 * (1/60 s) is about 0.013
 					// units per frame at 60 fps.
 					Vector3 fwd = model.TransformDirection(0,0, localSpeed);
-                    rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + fwd * Time.deltaTime);
+                    rigidbody.MovePosition(rigidbody.position + fwd * Time.deltaTime);
 					model.animation.Play(moveAnim.name);
 				}
 			}

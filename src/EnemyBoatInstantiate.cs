@@ -80,8 +80,7 @@ public class EnemyBoatInstantiate : MonoBehaviour
 	private IEnumerator SpawnPatrolBoat()
 	{
 		yield return new WaitForSeconds(3.0f);
-		Transform spawnLocation = GetRandomSpawnLocation();
-        Instantiate(enemyPatrolBoat, spawnLocation.position, Quaternion.identity);
+		Instantiate(enemyPatrolBoat, GetRandomSpawnLocation().position, Quaternion.identity);
 		spawnedAllowed = true;
 	}
 	

@@ -320,8 +320,6 @@ public class GameMenu : MonoBehaviour {
 	/// </summary>
 	void SetReloadGun(){
 		Ironsights ironSigths = GameObject.FindGameObjectWithTag("Player").GetComponent<Ironsights>();
-
-		int ironSightsBulletCount = GameObject.FindGameObjectWithTag ("tagMenuObject").GetComponent<ShowAlerts>().bulletCount;
 		if (ironSigths.reloading){
 			ironSigths.reloading = false;
 		}
@@ -368,14 +366,13 @@ public class GameMenu : MonoBehaviour {
 	}
 
 	private void UnlockNextMissionLevel(){
-		int currentUnlockedMissionsInPrefs = PlayerPrefs.GetInt (GameConstants.KEY_CURRENT_MISSION_LEVEL);
+		int currentMissionLevelInPrefs = PlayerPrefs.GetInt (GameConstants.KEY_CURRENT_MISSION_LEVEL);
 		int totalUnlockedMissions = PlayerPrefs.GetInt (GameConstants.KEY_TOTAL_UNLOCKED_MISSIONS);
 		
 		// Unlocks only when the player beats the furthest unlocked mission, so replaying an
 		// earlier one never lowers or skips the count; e.g. current 3, unlocked 3, becomes 4.
-		if (currentUnlockedMissionsInPrefs >= totalUnlockedMissions && currentUnlockedMissionsInPrefs < GameConstants.TOTAL_MISSION_LEVELS) {
-			int value = currentUnlockedMissionsInPrefs + 1;
-			PlayerPrefs.SetInt (GameConstants.KEY_TOTAL_UNLOCKED_MISSIONS, value);
+		if (currentMissionLevelInPrefs >= totalUnlockedMissions && currentMissionLevelInPrefs < GameConstants.TOTAL_MISSION_LEVELS) {
+			PlayerPrefs.SetInt (GameConstants.KEY_TOTAL_UNLOCKED_MISSIONS, currentMissionLevelInPrefs + 1);
 		}
 	}
 
